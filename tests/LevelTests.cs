@@ -29,10 +29,16 @@ public class LevelTests : GameTest
             Play("up 0");
             Assert.Empty(Host.InputFlags());
         }
-        Play("tap 1008 633");
+        Play("down 1008 633");
+        host.Frame();
+        Play("up 0");
         Assert.Equal(new[] { "zoomHold" }, Host.InputFlags());
         Play("tap 1008 633");
         Assert.Empty(Host.InputFlags());
+
+        Play("down 1144 607", "down 37 637");
+        Assert.Equal(new[] { "fireHold", "leftHold" }, Host.InputFlags());
+        Play("up 1", "up 0");
 
         Play("down 37 637", "move 0 99 580");
         Assert.Equal(new[] { "forwardHold" }, Host.InputFlags());

@@ -21,7 +21,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SoundOffMutesTheLevelAndTheWallsThatHonourIt()
+    public void SoundOffMutesTheLevelAndTheWalls()
     {
         Play("tap 992 108");
         Assert.False(MainMenue.isSound);
@@ -29,8 +29,8 @@ public class MenuTests : GameTest
 
         Play("tap 200 90", "wait 0.1");
         Assert.Equal(0, AudioListener.volume);
-        Assert.NotNull(GameObject.Find("Scyth Wall Second"));
         Assert.Null(GameObject.Find("Scyth Wall First"));
+        Assert.Null(GameObject.Find("Scyth Wall Second"));
         Assert.Null(GameObject.Find("Scyth Wall Third"));
     }
 

@@ -19,17 +19,17 @@ public class FireButton : MonoBehaviour {
 	private Rect rectFire;
 	
 	/// <summary>
-	/// Screen size is read once, at construction. The touch rect and both drawn rects use these
-	/// cached values.
+	/// Screen size is read once, in Start, as the engine refuses it at construction. The touch
+	/// rect and both drawn rects use these cached values.
 	/// </summary>
 	public FireButton () {
 
-		SW = Screen.width;
-		SH = Screen.height;
 	
 	}
 
 	public virtual void Start () {	
+		SW = Screen.width;
+		SH = Screen.height;
 		// Touch positions use a bottom-left origin. At 1280x720 this gives a 155.5 px square at x
 		// 1109.4, y 72.
 		rectFire = new Rect(SW - SH* 0.237f, SH - SH*0.9f, SH *  0.216f , SH * 0.216f);

@@ -36,16 +36,17 @@ public class MainMenue : MonoBehaviour {
 
 
 	/// <summary>
-	/// Screen size is cached at construction. All menu layout uses these values.
+	/// Screen size is cached in Start, as the engine refuses it at construction. All menu layout
+	/// uses these values.
 	/// </summary>
 	public MainMenue () {
 
-		SW = Screen.width;
-		SH = Screen.height;
 		isMusic = true;
 
 	}
 	public virtual void Start () {
+		SW = Screen.width;
+		SH = Screen.height;
 		// Any stored value other than "OFF", including a missing key, leaves music on.
 		string music_status = PlayerPrefs.GetString("MusicStatus");
 		

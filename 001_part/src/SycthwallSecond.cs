@@ -55,10 +55,12 @@ public class SycthwallSecond : MonoBehaviour
 
 
     /// <summary>
-    /// This wall plays its sound whatever MainMenue.isSound is set to.
+    /// Like the other walls, this one plays its sound only while MainMenue.isSound is set.
     /// </summary>
     public virtual void PlayScythWallSound(AudioClip clip, Vector3 position, float volume)
     {
+        if (MainMenue.isSound)
+        {
             // One object per swing, each removed after clip.length seconds; a null clip throws
             // here.
             GameObject soundGameObject = new GameObject("Scyth Wall Second");
@@ -71,7 +73,7 @@ public class SycthwallSecond : MonoBehaviour
             source.volume = 0.3f;
             source.Play();
             GameObject.Destroy(soundGameObject, clip.length);
-        
+        }
     }
 
 }

@@ -194,14 +194,15 @@ public class ui_buttonsInGame : MonoBehaviour {
 		}	
 	
 		/// <summary>
-		/// Each call first clears the button flags and the fire and use holds. When several fingers
-		/// are down, the last touch handled in a frame decides which of those stay set.
+		/// Each call first clears the use hold and the flags of the buttons but fire and aim. When
+		/// several fingers are down, the last touch handled in a frame decides which of those stay
+		/// set. Fire and aim stay pressed until a finger lifts.
 		/// </summary>
 		void OnDown (Vector3 pos)
 	{
 		
-		fireBtn.isPressed = aimBtn.isPressed = pickBtn.isPressed =	pauseBtn.isPressed =resumeBtn.isPressed =restartBtn.isPressed =homeBtn.isPressed =reloadBtn.isPressed =false;
-			InputComponent.fireHold = InputComponent.useHold = InputComponent.pausePress =false;
+		pickBtn.isPressed =	pauseBtn.isPressed =resumeBtn.isPressed =restartBtn.isPressed =homeBtn.isPressed =reloadBtn.isPressed =false;
+			InputComponent.useHold = InputComponent.pausePress =false;
 			downPos = pos;
 		
 		// While a pause, game-over or finished screen is up, only the dialog buttons can be
@@ -222,14 +223,11 @@ public class ui_buttonsInGame : MonoBehaviour {
 				fireBtn.isPressed = true;
 				InputComponent.fireHold = true;
 			}
-			else{
-				InputComponent.fireHold = false;
-			}
 			
-			if(aimBtn.mRect.Contains(pos)){
+			if(aimBtn.mRect.Contains(pos) && !aimBtn.isPressed){
 				aimBtn.isPressed = true;
-				// This flips the zoom state instead of setting it. Because OnDown repeats for a
-				// resting finger, it flips again on each such frame.
+				// This flips the zoom state instead of setting it, once per press: a resting finger
+				// keeps aimBtn pressed until OnUp.
 				InputComponent.zoomHold = !InputComponent.zoomHold ;
 			}
 			
@@ -244,6 +242,7 @@ public class ui_buttonsInGame : MonoBehaviour {
 			}
 			
 			if(reloadBtn.mRect.Contains(pos)){
+				reloadBtn.isPressed = true;
 				InputComponent.reloadPress = true;
 			}
 	

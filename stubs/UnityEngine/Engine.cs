@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
         internal static int pendingLevel = -1, frame;
-        internal static bool building;
+        internal static bool building, constructing;
 
         internal class Repeat { public MonoBehaviour owner; public string method; public float next, rate; }
         class Routine { public MonoBehaviour owner; public IEnumerator routine; public int frame; public float time; }
@@ -109,9 +109,18 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
     }
 
+    // The engine refuses the screen size in a component's constructor: it logs why and gives 0.
     public static class Screen
     {
-        public static int width, height;
+        static int w, h;
+        public static int width { get => Engine.constructing ? Refuse("get_width") : w; set => w = value; }
+        public static int height { get => Engine.constructing ? Refuse("get_height") : h; set => h = value; }
+
+        static int Refuse(string member)
+        {
+            Debug.Log(member + " is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+            return 0;
+        }
     }
 
     public static class Time

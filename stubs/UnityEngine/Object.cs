@@ -70,7 +70,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (!components.Any(r.type.IsInstanceOfType)) AddComponent(r.type);
-            Component c = (Component)Activator.CreateInstance(type);
+            Engine.constructing = true;
+            Component c;
+            try { c = (Component)Activator.CreateInstance(type); } finally { Engine.constructing = false; }
             c.gameObject = this;
             components.Add(c);
             if (!Engine.building && activeInHierarchy && c is MonoBehaviour b) b.Wake();
@@ -157,11 +159,17 @@ namespace UnityEngine
             Send("OnEnable");
         }
 
-        // A message, public or private, with its argument where it takes one.
+        // A message, public or private, with its argument where it takes one. The engine ignores a
+        // trigger message whose parameter is not a Collider.
         internal void Send(string methodName, object value = null)
         {
             MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m == null) return;
+            if (methodName.StartsWith("OnTrigger") && m.GetParameters() is [var p] && p.ParameterType != typeof(Collider))
+            {
+                Debug.Log("Script error: " + methodName + ": this message parameter has to be of type Collider; the message is ignored.");
+                return;
+            }
             m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
         }
     }
