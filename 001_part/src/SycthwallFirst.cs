@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The three wall scripts differ only in the wall path and sound object name; ScythWall2 ignores
-/// the sound setting.
+/// The three wall scripts differ only in the wall path and sound object name.
 /// </summary>
 [System.Serializable]
 public class SycthwallFirst : MonoBehaviour
