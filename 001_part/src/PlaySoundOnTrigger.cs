@@ -7,7 +7,7 @@ public class PlaySoundOnTrigger : MonoBehaviour {
 	private bool playedOnce;
 
 	//Play sound on trigger
-	public virtual void OnTriggerEnter (Collider unusedArg) {
+	public virtual void OnTriggerEnter (Collider other) {
 		// When onlyPlayOnce is set, every entry after the first play is ignored. playedOnce is set
 		// even when it is off.
 		if (playedOnce && onlyPlayOnce)

@@ -517,20 +517,20 @@ public class gui_item {
 	public Rect mRect;
 	public bool isPressed;
 	
-	public gui_item(Texture2D text,Texture2D textPress, Rect rec){
-		mTexture = text;
-		mTexturePressed = textPress;
+	public gui_item(Texture2D texture,Texture2D texturePressed, Rect rec){
+		mTexture = texture;
+		mTexturePressed = texturePressed;
 		mRect = rec;	
 		isPressed = false;
 		// mRect is scaled in place, so callers' Rect fields keep their unscaled values.
 		CommonMethods.scaleRect(ref mRect);
 	}
 	
-	public gui_item(Texture2D text,Texture2D textPress, Rect rec, bool a){
-		mTexture = text;
-		mTexturePressed = textPress;
+	public gui_item(Texture2D texture,Texture2D texturePressed, Rect rec, bool isDialog){
+		mTexture = texture;
+		mTexturePressed = texturePressed;
 		mRect = rec;	
 		isPressed = false;
-		CommonMethods.scaleRect(ref mRect,a);
+		CommonMethods.scaleRect(ref mRect,isDialog);
 	}
 }
