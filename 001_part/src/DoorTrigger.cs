@@ -34,10 +34,10 @@ public class DoorTrigger : MonoBehaviour
 
         if (other.gameObject.tag == "Player")
         {
-            Debug.Log(this.gameObject.name.ToString());
+            Debug.Log(this.gameObject.name);
             // The branches are independent ifs on exact names, so at most one matches per trigger
             // object.
-            if (this.gameObject.name.ToString() == "DoorTrigger1")
+            if (this.gameObject.name == "DoorTrigger1")
             {
                 GameObject.Find("GateObject1/Gate").animation.Play("GateAnimationIn");
                 // Deactivating the trigger makes it one-shot; triggers 5 and 6 are never
@@ -45,7 +45,7 @@ public class DoorTrigger : MonoBehaviour
                 GameObject.Find("DoorTrigger1").SetActive(false);
                 PlayStoneDoorSound(stoneDoorSound, this.transform.position, 1.0f);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger2")
+            if (this.gameObject.name == "DoorTrigger2")
             {
                 GameObject.Find("DoorObj1/Gate 1").animation.Play("Door1In");
                 GameObject.Find("DoorObj1/Gate 2").animation.Play("Door2In");
@@ -60,7 +60,7 @@ public class DoorTrigger : MonoBehaviour
                 // after the animations have started.
                 enemyActive[0].SetActive(true);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger3")
+            if (this.gameObject.name == "DoorTrigger3")
             {
                 GameObject.Find("DoorObj3/Gate 1").animation.Play("Door1In");
                 GameObject.Find("DoorObj3/Gate 2").animation.Play("Door2In");
@@ -69,7 +69,7 @@ public class DoorTrigger : MonoBehaviour
                 enemyActive[1].SetActive(true);
             }
 
-            if (this.gameObject.name.ToString() == "DoorTrigger4")
+            if (this.gameObject.name == "DoorTrigger4")
             {
                 GameObject.Find("DoorObj2/Gate 1").animation.Play("Door1In");
                 GameObject.Find("DoorObj2/Gate 2").animation.Play("Door2In");
@@ -77,15 +77,15 @@ public class DoorTrigger : MonoBehaviour
                 PlayMetalGateSound(metalGateSound, this.transform.position, 1.0f);
                 enemyActive[2].SetActive(true);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger5")
+            if (this.gameObject.name == "DoorTrigger5")
             {
                 enemyActive[3].SetActive(true);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger6")
+            if (this.gameObject.name == "DoorTrigger6")
             {
                 enemyActive[4].SetActive(true);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger7")
+            if (this.gameObject.name == "DoorTrigger7")
             {
                 GameObject.Find("GateObject3/Gate").animation.Play("GateAnimationIn");
                 GameObject.Find("DoorTrigger7").SetActive(false);
@@ -93,7 +93,7 @@ public class DoorTrigger : MonoBehaviour
                 enemyActive[5].SetActive(true);
 
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger8")
+            if (this.gameObject.name == "DoorTrigger8")
             {
                 GameObject.Find("DoorObj4/Gate 1").animation.Play("Door1In");
                 GameObject.Find("DoorObj4/Gate 2").animation.Play("Door2In");
@@ -101,7 +101,7 @@ public class DoorTrigger : MonoBehaviour
                 PlayMetalGateSound(metalGateSound, this.transform.position, 1.0f);
                 enemyActive[6].SetActive(true);
             }
-            if (this.gameObject.name.ToString() == "DoorTrigger9")
+            if (this.gameObject.name == "DoorTrigger9")
             {
                 // The finish screen object must be assigned in the inspector; a null reference
                 // throws here.

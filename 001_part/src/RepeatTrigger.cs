@@ -20,7 +20,7 @@ public class RepeatTrigger : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
 
-            if (DoorTrigger.isRepeatTrigger && this.gameObject.name.ToString() == "RepeatTrigger1")
+            if (DoorTrigger.isRepeatTrigger && this.gameObject.name == "RepeatTrigger1")
             {
                 GameObject.Find("GateObject2/Gate").animation.Play("GateAnimationIn");
                 // Only RepeatTrigger1 disables itself, so RepeatTrigger2 replays the door
@@ -28,7 +28,7 @@ public class RepeatTrigger : MonoBehaviour
                 GameObject.Find("RepeatTrigger1").SetActive(false);
                 PlayStoneDoorSound(stoneDoorSound, this.transform.position, 1.0f);
             }
-            if (DoorTrigger.isRepeatTrigger && this.gameObject.name.ToString() == "RepeatTrigger2")
+            if (DoorTrigger.isRepeatTrigger && this.gameObject.name == "RepeatTrigger2")
             {
                 // Reopens the same doors that DoorTrigger3 opens, using the same clip names.
                 GameObject.Find("DoorObj3/Gate 1").animation.Play("Door1In");
