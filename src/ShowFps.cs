@@ -30,7 +30,7 @@ public class ShowFps : MonoBehaviour {
 				// OnDisable destroys it explicitly.
 				GameObject go = new GameObject("FPS Display", new System.Type[]{typeof(GUIText)});
 				go.hideFlags = HideFlags.HideAndDontSave;
-				go.transform.position = new Vector3(0, 0, 0);
+				go.transform.position = Vector3.zero;
 				gui = go.guiText;
 				gui.pixelOffset = new Vector2(5.0f, 55.0f);
 			}

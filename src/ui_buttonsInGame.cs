@@ -104,7 +104,7 @@ public class ui_buttonsInGame : MonoBehaviour {
 	
 		Rect dialogBG_rect = new Rect(159, 155, 883, 411);
 		
-		Vector3 downPos = new Vector3(0, 0, 0);
+		Vector3 downPos = Vector3.zero;
 		
 
 	#endregion
